@@ -41,18 +41,18 @@ namespace CompositeDemo
             var p6 = new Pracownik { Stanowisko = "asystent", Personalia = "Ewa Kruk" };
             var p7 = new Pracownik { Stanowisko = "profesor", Personalia = "Jan Bór" };
 
-            // n1 is the root. Plain employees are added directly as sub-nodes, while n2 and n4 are
+            // n1 is the root. Plain employees are added directly as sub-nodes, while n3 and n4 are
             // wrapped in nodes so that they can hold subordinates of their own.
             var n1 = new CompositeNode<Pracownik>(p1);
             n1.AddSubNode(p2);
-            var n2 = new CompositeNode<Pracownik>(p3);
-            n1.AddSubNode(n2);
+            var n3 = new CompositeNode<Pracownik>(p3);
+            n1.AddSubNode(n3);
             var n4 = new CompositeNode<Pracownik>(p4);
-            n2.AddSubNode(n4);
+            n3.AddSubNode(n4);
             n4.AddSubNode(p5);
             n4.AddSubNode(p6);
             n4.AddSubNode(p7);
-            n4.AddSubNode(n2);
+            n4.AddSubNode(n3);
 
             Console.WriteLine(n1.Count());
 
